@@ -1,0 +1,98 @@
+// Stand-in for DevExpress XtraEditors.DXErrorProvider: validation rules per control, checked by
+// Validate, with the failing rule's ErrorText shown beside its control.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraEditors.DXErrorProvider
+{
+    public enum ErrorType { None, Default, Information, Warning, Critical, User1 }
+
+    public enum ConditionOperator { None, Equals, NotEquals, IsBlank, IsNotBlank }
+
+    public enum CompareControlOperator { None, Equals, NotEquals, Less, Greater, LessOrEqual, GreaterOrEqual }
+
+    public abstract class ValidationRule
+    {
+        public string ErrorText { get; set; }
+        public ErrorType ErrorType { get; set; }
+
+        public abstract bool Validate(Control control, object value);
+    }
+
+    public class ConditionValidationRule : ValidationRule
+    {
+        public ConditionOperator ConditionOperator { get; set; }
+
+        public override bool Validate(Control control, object value)
+        {
+            bool blank = value == null || string.IsNullOrWhiteSpace(value.ToString());
+            switch (ConditionOperator)
+            {
+                case ConditionOperator.IsBlank: return blank;
+                case ConditionOperator.IsNotBlank: return !blank;
+                default: return true;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Compares the control's value with another control's; a blank side is left to other rules.
+    /// </summary>
+    public class CompareAgainstControlValidationRule : ValidationRule
+    {
+        public Control Control { get; set; }
+        public CompareControlOperator CompareControlOperator { get; set; }
+
+        public override bool Validate(Control control, object value)
+        {
+            object other = DXValidationProvider.ValueOf(Control);
+            if (value == null || other == null)
+                return true;
+            int c = Comparer.Default.Compare(value, other);
+            switch (CompareControlOperator)
+            {
+                case CompareControlOperator.Equals: return c == 0;
+                case CompareControlOperator.NotEquals: return c != 0;
+                case CompareControlOperator.Less: return c < 0;
+                case CompareControlOperator.Greater: return c > 0;
+                case CompareControlOperator.LessOrEqual: return c <= 0;
+                case CompareControlOperator.GreaterOrEqual: return c >= 0;
+                default: return true;
+            }
+        }
+    }
+
+    public class DXValidationProvider : Component, ISupportInitialize
+    {
+        private readonly Dictionary<Control, ValidationRule> _rules = new Dictionary<Control, ValidationRule>();
+        private readonly ErrorProvider _icons = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+
+        public DXValidationProvider(IContainer container) => container?.Add(this);
+
+        public void SetValidationRule(Control control, ValidationRule rule) => _rules[control] = rule;
+
+        public void SetIconAlignment(Control control, ErrorIconAlignment alignment) => _icons.SetIconAlignment(control, alignment);
+
+        public string GetError(Control control) => _icons.GetError(control);
+
+        public bool Validate()
+        {
+            bool valid = true;
+            foreach (var pair in _rules)
+            {
+                bool ok = pair.Value == null || pair.Value.Validate(pair.Key, ValueOf(pair.Key));
+                _icons.SetError(pair.Key, ok ? string.Empty : pair.Value.ErrorText);
+                valid &= ok;
+            }
+            return valid;
+        }
+
+        internal static object ValueOf(Control control) => control is BaseEdit edit ? edit.EditValue : control?.Text;
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+}
