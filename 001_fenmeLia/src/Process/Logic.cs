@@ -1,6 +1,6 @@
-using fenmeLia.VeldaTia.Models;
-using welriDor.Common.Models;
-using welriDor.Common.Models.Enums;
+using fenmeLia.LogoApp.Models;
+using eLogoBanking.Common.Models;
+using eLogoBanking.Common.Models.Enums;
 using System;
 using System.Threading.Tasks;
 

@@ -1,5 +1,4 @@
-using fenmeLia.Process.ECA;
-using fenmeLia.VeldaTia.Models;
+using fenmeLia.LogoApp.Models;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Diagnostics;
@@ -89,19 +88,19 @@ namespace fenmeLia.Process
         /// </summary>
         public void OpenDorlevelWindow(string windowName)
         {
-            DorlevelNetLookUp dorlevelNetLookUp = new DorlevelNetLookUp();
+            NetsisNetLookUp dorlevelNetLookUp = new NetsisNetLookUp();
             string returnValue = string.Empty;
 
             switch (windowName)
             {
                 case "ReceiptSerialNo":
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Seri Kodu",
                         FieldName = "SERI_NO",
                         FieldType = 0
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Aciklama",
                         FieldName = "ACIKLAMA",
@@ -114,19 +113,19 @@ namespace fenmeLia.Process
                     dorlevelNetLookUp.ViewName = "DEKSERI";
                     break;
                 case "AccountingCode":
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Hesap Kodu",
                         FieldName = "HESAP_KODU",
                         FieldType = 0
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Hesap Adı",
                         FieldName = "HS_ADI",
                         FieldType = 0
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Tipi",
                         FieldName = "AGM",
@@ -140,13 +139,13 @@ namespace fenmeLia.Process
                     dorlevelNetLookUp.ViewName = "MUPLAN";
                     break;
                 case "AccountingReferenceCode":
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Muhasebe Ref. Kodu",
                         FieldName = "GRUP_KOD",
                         FieldType = 1
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Isim",
                         FieldName = "GRUP_ISIM ",
@@ -157,19 +156,19 @@ namespace fenmeLia.Process
                     dorlevelNetLookUp.ViewName = "MUHAREF";
                     break;
                 case "PlasiyerCode":
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Plasiyer Kodu",
                         FieldName = "PLASIYER_KODU",
                         FieldType = 0
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Aciklama",
                         FieldName = "PLASIYER_ACIKLAMA",
                         FieldType = 0
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Grup Kodu",
                         FieldName = "GRUPKODU",
@@ -180,13 +179,13 @@ namespace fenmeLia.Process
                     dorlevelNetLookUp.ViewName = "CARIPLASIYER";
                     break;
                 case "ProjectCode":
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Proje Kodu",
                         FieldName = "PROJE_KODU",
                         FieldType = 1
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Aciklama",
                         FieldName = "PROJE_ACIKLAMA",
@@ -198,19 +197,19 @@ namespace fenmeLia.Process
                     dorlevelNetLookUp.ViewName = "PROJE";
                     break;
                 case "CreditCardNo":
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Kart Kodu",
                         FieldName = "KRTKODU",
                         FieldType = 0
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Aciklama",
                         FieldName = "ACIKLAMA",
                         FieldType = 0
                     });
-                    dorlevelNetLookUp.LookUpFields.Add(new DorlevelLookUpFields
+                    dorlevelNetLookUp.LookUpFields.Add(new NetsisLookUpFields
                     {
                         FieldCaption = "Banka Kodu",
                         FieldName = "NETBANKAKODU",
@@ -223,7 +222,7 @@ namespace fenmeLia.Process
             }
             // OpenLookUp returns JSON, and the picked value is read from result_Data. Malformed
             // JSON throws from Parse and is not caught here.
-            returnValue = ((dynamic)JObject.Parse(VeldaTia.AppHelper.Instance().OpenLookUp(dorlevelNetLookUp))).result_Data;
+            returnValue = ((dynamic)JObject.Parse(LogoApp.AppHelper.Instance().OpenLookUp(dorlevelNetLookUp))).result_Data;
 
             // An empty result sends nothing back to the page.
             if (!String.IsNullOrEmpty(returnValue))
