@@ -95,8 +95,6 @@ namespace Host
             CancelButton = cancel;
         }
 
-        public DataGridView Grid => _grid;
-
         public DataRow PickedRow => _grid.CurrentRow == null || _grid.CurrentRow.Index < 0 || _grid.CurrentRow.Index >= _rows.Rows.Count
             ? null : _rows.Rows[_grid.CurrentRow.Index];
     }
