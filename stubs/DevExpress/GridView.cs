@@ -78,7 +78,16 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public int FocusedRowHandle { get; set; } = InvalidRowHandle;
-        public GridColumn FocusedColumn { get; set; }
+        private GridColumn _focusedColumn;
+
+        /// <summary>
+        /// The focused cell's column; the first visible column until a cell is focused.
+        /// </summary>
+        public GridColumn FocusedColumn
+        {
+            get => _focusedColumn ?? VisibleColumns().FirstOrDefault();
+            set => _focusedColumn = value;
+        }
         public int DataRowCount => _rows.Count;
         public int SelectedRowsCount => _selected.Count;
 

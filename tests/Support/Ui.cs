@@ -130,7 +130,16 @@ namespace fenmeLia.Tests
         public static object Call(object target, string method, params object[] arguments) =>
             Run(() => target.GetType().GetMethod(method, Members).Invoke(target, arguments));
 
-        public static T Field<T>(object target, string name) => (T)target.GetType().GetField(name, Members).GetValue(target);
+        public static T Field<T>(object target, string name)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Members);
+                if (field != null)
+                    return (T)field.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, name);
+        }
 
         /// <summary>
         /// The company database, read and restored by tests directly.

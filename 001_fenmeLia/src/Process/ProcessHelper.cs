@@ -1075,7 +1075,7 @@ namespace fenmeLia.Process
 
                 netRS.Ac(insertQuery);
                 string custCode = string.Empty;
-                bool recordExist = false;
+                bool recordExist = true;
                 while (!netRS.EOF)
                 {
                     recordExist = true;

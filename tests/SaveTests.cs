@@ -1,0 +1,149 @@
+using DevExpress.XtraEditors.Controls;
+using eLogoBanking.Common.Models.Enums;
+using fenmeLia.Process;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace fenmeLia.Tests
+{
+    public class SaveTests
+    {
+        private static readonly string[] SlipKinds = { "tl-02", "tl-05", "tl-07", "tl-13", "tl-09", "tl-12" };
+
+        [Fact]
+        public async Task SavingRegisterableRowsCreatesTheirErpSlipsAndShowsTheirNumbers()
+        {
+            using (var summary = Summary.Open())
+            {
+                Assert.StartsWith("Hesap ekstresi kayıtlarına ait fiş oluşturma süreci tamamlandı.", summary.Save(SlipKinds));
+                foreach (string id in SlipKinds)
+                {
+                    Assert.Equal("Kaydedildi", summary.Data(id).Status);
+                    Assert.Equal("Aktarım Yapıldı", summary.Data(id).TransactionResult);
+                }
+
+                var transfer = ProcessHelper.GetBankaLogTra(summary.Data("tl-02").ErpFicheNo);
+                Assert.Equal(0, transfer.IslemTipi);
+                Assert.Equal("320.01.001", transfer.KarsiHesKod);
+                Assert.Equal(3200, transfer.Tutar);
+                var virement = ProcessHelper.GetBankaLogTra(summary.Data("tl-05").ErpFicheNo);
+                Assert.Equal(2, virement.IslemTipi);
+                Assert.Equal("BNK004", virement.KarsiHesKod);
+
+                var bank = ProcessHelper.GetDekoTra(summary.Data("tl-07").ErpFicheNo);
+                Assert.Equal(new[] { "B:BNK001", "M:770.01.001" }, bank.Select(l => l.CM + ":" + l.Kod));
+                Assert.StartsWith("BD", summary.Data("tl-07").ErpFicheNo);
+                Assert.Equal("KK001 Şirket kartı", ProcessHelper.GetDekoTra(summary.Data("tl-13").ErpFicheNo)[0].ACIKLAMA2);
+
+                Assert.Equal("tl-09", summary.Data("tl-09").ErpFicheNo);
+                Assert.Equal("BNK001", summary.Data("tl-09").ErpBankCode);
+                Assert.Equal("120.01.001;120.01.002", summary.Data("tl-09").ErpCustomerCode);
+                Assert.Equal("tl-12", summary.Data("tl-12").ErpFicheNo);
+                Assert.Equal("320.01.001", summary.Data("tl-12").ErpCustomerCode);
+            }
+
+            // A cheque or note slip is found only in its own direction.
+            Assert.Equal("tl-09", await ProcessHelper.GetFicheNoByUniqueIdAsync("tl-09", TransactionVoucherType.CekFisi, "Alacak"));
+            Assert.Equal("", await ProcessHelper.GetFicheNoByUniqueIdAsync("tl-09", TransactionVoucherType.CekFisi, "Debit"));
+            Assert.Equal("tl-12", await ProcessHelper.GetFicheNoByUniqueIdAsync("tl-12", TransactionVoucherType.SenetFisi, "B"));
+            Assert.Equal("", await ProcessHelper.GetFicheNoByUniqueIdAsync("tl-12", TransactionVoucherType.SenetFisi, "Credit"));
+
+            using (var summary = Summary.Open())
+            {
+                Assert.Equal("Kaydedildi", summary.Data("tl-02").Status);
+                Assert.Equal("320.01.001", summary.Data("tl-02").ErpCustomerCode);
+                Assert.Equal("770.01.001", summary.Data("tl-07").AccountingCode);
+                Assert.Equal("MC0001;MC0002", summary.Data("tl-09").ErpCheckBillNo);
+            }
+        }
+
+        [Fact]
+        public void ASavedSlipOpensInTheErpForViewingOrChanging()
+        {
+            using (var summary = Summary.Open())
+            {
+                summary.Save("tl-03");
+                string ficheNo = summary.Data("tl-03").ErpFicheNo;
+                summary.Focus("tl-03");
+                Ui.Call(summary.Form, "AccountSummary_KeyUp", summary.Form, new KeyEventArgs(Keys.F9));
+                var menu = Ui.Field<ContextMenuStrip>(summary.Form, "contextMenuStrip1");
+                Assert.True(Ui.Run(() => menu.Visible));
+
+                var view = Ui.Field<ToolStripMenuItem>(summary.Form, "ficInceleToolStripMenuItem");
+                Assert.Equal("ERP formu 37/14 (Show) açıldı. Parametreler: 0, BNK001, " + ficheNo, ErpForm(() => view.PerformClick()));
+                var change = Ui.Field<ToolStripMenuItem>(summary.Form, "fisDegistirToolStripMenuItem");
+                Assert.Equal("ERP formu 37/14 (Update) açıldı. Parametreler: 0, BNK001, " + ficheNo, ErpForm(() => change.PerformClick()));
+            }
+        }
+
+        [Fact]
+        public void ForeignCurrencySlipsConvertAtTheServicesRateOfTheirDay()
+        {
+            using (var summary = Summary.Open(Summary.UsdAccount))
+            {
+                summary.Save("usd-01", "usd-02");
+                string dekont = summary.Data("usd-01").ErpFicheNo;
+                Assert.Equal(2, Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM TBLDEKOTRA WHERE FISNO=@no AND DOVTUT=100 AND DOVTIP=2", "no", dekont)));
+                Assert.Equal(3430, Convert.ToDouble(Ui.Scalar("SELECT MAX(TUTAR) FROM TBLDEKOTRA WHERE FISNO=@no", "no", dekont)), 6);
+                Assert.Equal(3430, Convert.ToDouble(Ui.Scalar("SELECT MIN(TUTAR) FROM TBLDEKOTRA WHERE FISNO=@no", "no", dekont)), 6);
+
+                string transfer = summary.Data("usd-02").ErpFicheNo;
+                Assert.Equal(8562.5, Convert.ToDouble(Ui.Scalar("SELECT TUTAR FROM TBLBNKLOGTRA WHERE REFERANSNO=@no", "no", transfer)), 6);
+                Assert.Equal(250, Convert.ToDouble(Ui.Scalar("SELECT DOVIZTUTAR FROM TBLBNKLOGTRA WHERE REFERANSNO=@no", "no", transfer)));
+                Assert.Equal(250, Convert.ToDouble(Ui.Scalar("SELECT KARSIDOVIZTUTAR FROM TBLBNKLOGTRA WHERE REFERANSNO=@no", "no", transfer)));
+            }
+        }
+
+        [Fact]
+        public void ManuallyPickedCounterAccountsTakeTheRowsBankDetailsOnSave()
+        {
+            try
+            {
+                using (var summary = Summary.Open())
+                {
+                    summary.Focus("tl-01");
+                    var press = summary.Press("GetErpCustomerCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
+                    Ui.Pick("120.01.002");
+                    press.Wait();
+                    summary.Save("tl-01");
+                    Assert.Equal("120.01.002", ProcessHelper.GetBankaLogTra(summary.Data("tl-01").ErpFicheNo).KarsiHesKod);
+                    Assert.Equal(1, Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM TBLCABNKSABIT WHERE CARIKODU='120.01.002' AND IBANNO='TR770009030000000000000007' AND BANKAKODU='0903' AND SUBEKODU='00101'")));
+                }
+
+                using (var summary = Summary.Open(Summary.UsdAccount))
+                {
+                    summary.Focus("usd-03");
+                    var press = summary.Press("GetErpBankCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
+                    Assert.Equal(new[] { "BNK005", "BNK006" }, Ui.Pick("BNK006"));
+                    press.Wait();
+                    summary.Save("usd-03");
+                    Assert.Equal(1, ProcessHelper.GetBankaLogTra(summary.Data("usd-03").ErpFicheNo).IslemTipi);
+                    Assert.Equal("TR770009030000000000000007", Ui.Scalar("SELECT IBANNO FROM TBLBNKHESSABIT WHERE NETHESKODU='BNK006'"));
+                }
+            }
+            finally
+            {
+                Ui.Scalar("DELETE FROM TBLCABNKSABIT WHERE CARIKODU='120.01.002'");
+                Ui.Scalar("UPDATE TBLBNKHESSABIT SET IBANNO='TR660009020000000000000006' WHERE NETHESKODU='BNK006'");
+            }
+        }
+
+        /// <summary>
+        /// Opens an ERP form through the plug-in; gives back what the host was asked to open.
+        /// </summary>
+        private static string ErpForm(Action click)
+        {
+            Ui.Start(click);
+            Form form = Ui.WaitFor<Form>(f => f.Text == "ERP Formu");
+            return Ui.Run(() =>
+            {
+                string request = form.Controls.Find("request", true)[0].Text;
+                form.Close();
+                return request;
+            });
+        }
+    }
+}
