@@ -95,6 +95,20 @@ namespace fenmeLia.Tests
                 Assert.Equal(250, Convert.ToDouble(Ui.Scalar("SELECT DOVIZTUTAR FROM TBLBNKLOGTRA WHERE REFERANSNO=@no", "no", transfer)));
                 Assert.Equal(250, Convert.ToDouble(Ui.Scalar("SELECT KARSIDOVIZTUTAR FROM TBLBNKLOGTRA WHERE REFERANSNO=@no", "no", transfer)));
             }
+
+            // Local money to another bank's USD account: its USD amount at that day's USD rate; the
+            // card of an account in another currency keeps its IBAN.
+            using (var summary = Summary.Open())
+            {
+                summary.Focus("tl-18");
+                var press = summary.Press("GetErpBankCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
+                Ui.Pick("BNK006");
+                press.Wait();
+                summary.Save("tl-18");
+                string transfer = summary.Data("tl-18").ErpFicheNo;
+                Assert.Equal(1000 / 34.25, Convert.ToDouble(Ui.Scalar("SELECT KARSIDOVIZTUTAR FROM TBLBNKLOGTRA WHERE REFERANSNO=@no", "no", transfer)), 6);
+                Assert.Equal("TR660009020000000000000006", Ui.Scalar("SELECT IBANNO FROM TBLBNKHESSABIT WHERE NETHESKODU='BNK006'"));
+            }
         }
 
         [Fact]

@@ -70,8 +70,6 @@ namespace fenmeLia
 
         public static LoadingScreen Instance { get; } = new LoadingScreen();
 
-        public bool IsShown => _form != null && !_form.IsDisposed && _form.Visible;
-
         public void ShowScreen(bool topMost = true)
         {
             if (_form == null || _form.IsDisposed)

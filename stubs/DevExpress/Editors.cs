@@ -62,7 +62,7 @@ namespace DevExpress.XtraEditors.Repository
 
         public event ButtonPressedEventHandler ButtonClick;
 
-        public void PerformClick(EditorButton button) => ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
+        internal void PerformClick(EditorButton button) => ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
     }
 
     public class RepositoryItemDateEdit : RepositoryItem

@@ -76,8 +76,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 
         public void SetIconAlignment(Control control, ErrorIconAlignment alignment) => _icons.SetIconAlignment(control, alignment);
 
-        public string GetError(Control control) => _icons.GetError(control);
-
         public bool Validate()
         {
             bool valid = true;

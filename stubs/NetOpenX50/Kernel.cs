@@ -90,15 +90,9 @@ namespace NetOpenX50
                 Password = dbPassword,
                 Encrypt = false
             }.ConnectionString;
-            User = netsisUser;
-            Branch = branch;
             using (var connection = new SqlConnection(_connection))
                 connection.Open();
         }
-
-        public string User { get; }
-
-        public int Branch { get; }
 
         internal DataTable Query(string sql, params object[] nameValues)
         {

@@ -1486,7 +1486,7 @@ namespace fenmeLia.Process
                         {
                             int currency = GetCurrencyNumberFromNetsisNumber(bnkHesSabitDetail.DovizTipi);
                             string stringCurrency = Constant.CurrencyTypes.First(c => c.Key == currency).Value;
-                            var rate = GetExchangeRateFromTCMB(accountSummaryItem.Currency, accountSummaryItem.Date);
+                            var rate = GetExchangeRateFromTCMB(stringCurrency, accountSummaryItem.Date);
                             bankaLogTra.KarsiDovizTutar = (bankaLogTra.Tutar / rate);
                         }
                     }
