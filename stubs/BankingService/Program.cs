@@ -62,7 +62,7 @@ namespace BankingServiceStandIn
                         answer = Rate(body, ref status);
                         break;
                     case "/dashboard/getsettings":
-                        answer = Tokens.Contains(TokenOf(body)) ? new JsonObject { ["SlipSettings"] = _data["SlipSettings"].DeepClone() }.ToJsonString() : Unauthorized(ref status);
+                        answer = IsIssued(TokenOf(body)) ? new JsonObject { ["SlipSettings"] = _data["SlipSettings"].DeepClone() }.ToJsonString() : Unauthorized(ref status);
                         break;
                     case "/api/auth/usermatch":
                         answer = new JsonObject { ["Success"] = false, ["Message"] = "Bu ERP lisansı için kullanıcı eşleşmesi bulunamadı.", ["ErrorScope"] = "License" }.ToJsonString();
@@ -101,6 +101,11 @@ namespace BankingServiceStandIn
             return authorization.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? authorization.Substring(7).Trim() : null;
         }
 
+        private static bool IsIssued(string token)
+        {
+            lock (Tokens) return token != null && Tokens.Contains(token);
+        }
+
         private static string TokenOf(string body) => Regex.Match(body, @"token\s*:\s*'([^']*)'").Groups[1].Value;
 
         private static string Unauthorized(ref int status)
@@ -129,7 +134,7 @@ namespace BankingServiceStandIn
 
         private static string Transactions(string body, string bearer, ref int status)
         {
-            if (bearer == null || !Tokens.Contains(bearer))
+            if (!IsIssued(bearer))
             {
                 status = 401;
                 return Failure("Yetkisiz erişim.");

@@ -106,7 +106,10 @@ namespace DevExpress.XtraGrid
             document.Save(path);
         }
 
-        private static string Text(object value) => value is DateTime date ? date.ToString("g") : value?.ToString();
+        /// <summary>
+        /// A cell's text as the grid shows it and the exports write it.
+        /// </summary>
+        internal static string Text(object value) => value is DateTime date ? date.ToString("g") : value?.ToString();
 
         private static string Fit(XGraphics graphics, string text, XFont font, double width)
         {

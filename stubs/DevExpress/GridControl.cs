@@ -123,8 +123,7 @@ namespace DevExpress.XtraGrid
             row.Cells[0].Value = View.IsRowSelected(rowHandle);
             for (int i = 1; i < _grid.Columns.Count; i++)
             {
-                object value = View.GetRowCellValue(rowHandle, (GridColumn)_grid.Columns[i].Tag);
-                row.Cells[i].Value = value is DateTime date ? date.ToString("g") : value?.ToString();
+                row.Cells[i].Value = Exporter.Text(View.GetRowCellValue(rowHandle, (GridColumn)_grid.Columns[i].Tag));
             }
             _filling = false;
         }
