@@ -115,10 +115,7 @@ namespace fenmeLia.Tests
         {
             using (var summary = Summary.Open())
             {
-                summary.Focus("tl-04");
-                var press = summary.Press("GetErpCustomerCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
-                Assert.Equal(new[] { "120.01.001", "120.01.002", "320.01.001" }, Ui.Pick("120.01.002"));
-                press.Wait();
+                Assert.Equal(new[] { "120.01.001", "120.01.002", "320.01.001" }, summary.Pick("tl-04", "GetErpCustomerCodeRepoItemButtonEdit_ButtonClick", "120.01.002"));
                 Assert.Equal("120.01.002", summary.Data("tl-04").ErpCustomerCode);
                 Assert.True(summary.Data("tl-04").CustomerCodeManual);
                 Assert.Equal("Kaydedilebilir", summary.Data("tl-04").Status);
@@ -126,26 +123,21 @@ namespace fenmeLia.Tests
                 Assert.Equal("", summary.Data("tl-04").ErpCustomerCode);
                 Assert.Equal("Kaydedilemez", summary.Data("tl-04").Status);
 
-                summary.Focus("tl-06");
-                press = summary.Press("GetErpBankCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
-                Assert.Equal(new[] { "BNK002", "BNK004" }, Ui.Pick("BNK004"));
-                press.Wait();
+                Assert.Equal(new[] { "BNK002", "BNK004" }, summary.Pick("tl-06", "GetErpBankCodeRepoItemButtonEdit_ButtonClick", "BNK004"));
                 Assert.Equal("BNK004", summary.Data("tl-06").ErpBankCode);
                 Assert.Equal("Kaydedilebilir", summary.Data("tl-06").Status);
 
-                summary.Focus("tl-08");
-                Assert.Equal("PRJ2", PickCode(summary, "GetProjectCodeRepoItemButtonEdit_ButtonClick", "PRJ2").ProjectCode);
-                Assert.Equal("R02", PickCode(summary, "GetMuhRefCodeRepoItemButtonEdit_ButtonClick", "R02").MuhRefCode);
-                Assert.Equal("P02", PickCode(summary, "GetPlasiyerCodeRepoItemButtonEdit_ButtonClick", "P02").PlasiyerCode);
-                Assert.Equal("642.01.001", PickCode(summary, "GetErpAccountingCodeRepoItemButtonEdit_ButtonClick", "642.01.001").AccountingCode);
+                Assert.Equal("PRJ2", PickCode(summary, "tl-08", "GetProjectCodeRepoItemButtonEdit_ButtonClick", "PRJ2").ProjectCode);
+                Assert.Equal("R02", PickCode(summary, "tl-08", "GetMuhRefCodeRepoItemButtonEdit_ButtonClick", "R02").MuhRefCode);
+                Assert.Equal("P02", PickCode(summary, "tl-08", "GetPlasiyerCodeRepoItemButtonEdit_ButtonClick", "P02").PlasiyerCode);
+                Assert.Equal("642.01.001", PickCode(summary, "tl-08", "GetErpAccountingCodeRepoItemButtonEdit_ButtonClick", "642.01.001").AccountingCode);
                 summary.Press("GetErpAccountingCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Delete).Wait();
                 Assert.Equal("Kaydedilemez", summary.Data("tl-08").Status);
 
-                summary.Focus("tl-14");
-                Assert.Equal("KK002", PickCode(summary, "getErpCreditCardNoRepoItemButtonEdit_ButtonClick", "KK002").ErpCreditCardNo);
+                Assert.Equal("KK002", PickCode(summary, "tl-14", "getErpCreditCardNoRepoItemButtonEdit_ButtonClick", "KK002").ErpCreditCardNo);
 
                 summary.Focus("tl-10");
-                press = summary.Press("GetErpCheckBillNoRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
+                var press = summary.Press("GetErpCheckBillNoRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
                 CheckBillForm checkBills = Ui.WaitFor<CheckBillForm>();
                 Ui.Run(() =>
                 {
@@ -293,12 +285,10 @@ namespace fenmeLia.Tests
             Assert.Equal("Seçilen kayıtların fiş türü başarıyla değiştirilmiştir.", Ui.Answer());
         }
 
-        private static Models.NetsisAccountSummaryData PickCode(Summary summary, string handler, string code)
+        private static Models.NetsisAccountSummaryData PickCode(Summary summary, string uniqueId, string handler, string code)
         {
-            var press = summary.Press(handler, ButtonPredefines.Ellipsis);
-            Ui.Pick(code);
-            press.Wait();
-            return summary.Data(Ui.Run(() => ((Models.NetsisAccountSummaryData)summary.View.GetRow(summary.View.FocusedRowHandle)).UniqueId));
+            summary.Pick(uniqueId, handler, code);
+            return summary.Data(uniqueId);
         }
 
         private static AppearanceObject Draw(Summary summary, string uniqueId)

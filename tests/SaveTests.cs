@@ -1,4 +1,3 @@
-using DevExpress.XtraEditors.Controls;
 using eLogoBanking.Common.Models.Enums;
 using fenmeLia.Process;
 using System;
@@ -100,10 +99,7 @@ namespace fenmeLia.Tests
             // card of an account in another currency keeps its IBAN.
             using (var summary = Summary.Open())
             {
-                summary.Focus("tl-18");
-                var press = summary.Press("GetErpBankCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
-                Ui.Pick("BNK006");
-                press.Wait();
+                summary.Pick("tl-18", "GetErpBankCodeRepoItemButtonEdit_ButtonClick", "BNK006");
                 summary.Save("tl-18");
                 string transfer = summary.Data("tl-18").ErpFicheNo;
                 Assert.Equal(1000 / 34.25, Convert.ToDouble(Ui.Scalar("SELECT KARSIDOVIZTUTAR FROM TBLBNKLOGTRA WHERE REFERANSNO=@no", "no", transfer)), 6);
@@ -118,10 +114,7 @@ namespace fenmeLia.Tests
             {
                 using (var summary = Summary.Open())
                 {
-                    summary.Focus("tl-01");
-                    var press = summary.Press("GetErpCustomerCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
-                    Ui.Pick("120.01.002");
-                    press.Wait();
+                    summary.Pick("tl-01", "GetErpCustomerCodeRepoItemButtonEdit_ButtonClick", "120.01.002");
                     summary.Save("tl-01");
                     Assert.Equal("120.01.002", ProcessHelper.GetBankaLogTra(summary.Data("tl-01").ErpFicheNo).KarsiHesKod);
                     Assert.Equal(1, Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM TBLCABNKSABIT WHERE CARIKODU='120.01.002' AND IBANNO='TR770009030000000000000007' AND BANKAKODU='0903' AND SUBEKODU='00101'")));
@@ -129,10 +122,7 @@ namespace fenmeLia.Tests
 
                 using (var summary = Summary.Open(Summary.UsdAccount))
                 {
-                    summary.Focus("usd-03");
-                    var press = summary.Press("GetErpBankCodeRepoItemButtonEdit_ButtonClick", ButtonPredefines.Ellipsis);
-                    Assert.Equal(new[] { "BNK005", "BNK006" }, Ui.Pick("BNK006"));
-                    press.Wait();
+                    Assert.Equal(new[] { "BNK005", "BNK006" }, summary.Pick("usd-03", "GetErpBankCodeRepoItemButtonEdit_ButtonClick", "BNK006"));
                     summary.Save("usd-03");
                     Assert.Equal(1, ProcessHelper.GetBankaLogTra(summary.Data("usd-03").ErpFicheNo).IslemTipi);
                     Assert.Equal("TR770009030000000000000007", Ui.Scalar("SELECT IBANNO FROM TBLBNKHESSABIT WHERE NETHESKODU='BNK006'"));

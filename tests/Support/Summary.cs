@@ -2,6 +2,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using fenmeLia.Models;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -62,6 +63,19 @@ namespace fenmeLia.Tests
             Ui.Start(() => Ui.Call(Form, "SaveButton_Click", Form, EventArgs.Empty));
             Ui.Answer(DialogResult.Yes);
             return Ui.Answer();
+        }
+
+        /// <summary>
+        /// Picks a code for a row through its column's lookup, as the editor's ellipsis opens it;
+        /// gives back the codes the lookup listed.
+        /// </summary>
+        public List<string> Pick(string uniqueId, string handler, string code)
+        {
+            Focus(uniqueId);
+            Task press = Press(handler, DevExpress.XtraEditors.Controls.ButtonPredefines.Ellipsis);
+            List<string> listed = Ui.Pick(code);
+            press.Wait();
+            return listed;
         }
 
         /// <summary>
