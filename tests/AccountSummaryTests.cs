@@ -263,12 +263,23 @@ namespace fenmeLia.Tests
 
         private static void Fetch(Summary summary, DateTime? start, DateTime? end)
         {
-            Ui.Run(() =>
-            {
-                Ui.Field<DateEdit>(summary.Form, "dtStart").EditValue = start;
-                Ui.Field<DateEdit>(summary.Form, "dtEnd").EditValue = end;
-            });
+            SetDate(Ui.Field<DateEdit>(summary.Form, "dtStart"), start);
+            SetDate(Ui.Field<DateEdit>(summary.Form, "dtEnd"), end);
             Ui.Call(summary.Form, "GetDataButton_Click", summary.Form, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// A missing date is cleared as on the screen: a click on the ticked check box of the picker.
+        /// </summary>
+        private static void SetDate(DateEdit edit, DateTime? date)
+        {
+            Ui.Run(() => edit.EditValue = date ?? DateTime.Today);
+            if (date.HasValue)
+                return;
+            var picker = Ui.Run(() => edit.Controls.OfType<DateTimePicker>().Single());
+            var click = new MouseEventArgs(MouseButtons.Left, 1, 8, picker.Height / 2, 0);
+            Ui.Call(picker, "OnMouseDown", click);
+            Ui.Call(picker, "OnMouseUp", click);
         }
 
         private static void ChangeType(Summary summary, string handler, string slipType, params string[] uniqueIds)

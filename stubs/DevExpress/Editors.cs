@@ -93,7 +93,9 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// A date editor that may be left blank: the check box of the picker clears the value.
+    /// A date editor that may be left blank: unticking the picker's check box clears the value, ticking
+    /// it again takes the picker's date. Mono's picker raises no event when only its check box changes,
+    /// so the editor also follows it after each mouse click and key press.
     /// </summary>
     public class DateEdit : BaseEdit
     {
@@ -103,11 +105,16 @@ namespace DevExpress.XtraEditors
         public DateEdit()
         {
             Controls.Add(_picker);
-            _picker.ValueChanged += (s, e) =>
-            {
-                if (!_syncing)
-                    EditValue = _picker.Checked ? (object)_picker.Value.Date : null;
-            };
+            _picker.ValueChanged += FollowPicker;
+            _picker.MouseUp += FollowPicker;
+            _picker.KeyUp += FollowPicker;
+        }
+
+        private void FollowPicker(object sender, EventArgs e)
+        {
+            object value = _picker.Checked ? (object)_picker.Value.Date : null;
+            if (!_syncing && !Equals(value, EditValue))
+                EditValue = value;
         }
 
         public RepositoryItemDateEdit Properties { get; } = new RepositoryItemDateEdit();
