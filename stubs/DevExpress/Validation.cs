@@ -1,9 +1,10 @@
 // Stand-in for DevExpress XtraEditors.DXErrorProvider: validation rules per control, checked by
-// Validate, with the failing rule's ErrorText shown beside its control.
+// Validate, with the failing rule's icon and ErrorText shown beside its control.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors.DXErrorProvider
@@ -65,16 +66,23 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         }
     }
 
+    /// <summary>
+    /// Checks each control's rule; a failing rule's icon stands in front of the control's siblings, beside
+    /// it as its alignment says, and shows the rule's ErrorText while the pointer rests on it. A rule that
+    /// passes takes its icon away.
+    /// </summary>
     public class DXValidationProvider : Component, ISupportInitialize
     {
         private readonly Dictionary<Control, ValidationRule> _rules = new Dictionary<Control, ValidationRule>();
-        private readonly ErrorProvider _icons = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
+        private readonly Dictionary<Control, ErrorIconAlignment> _alignments = new Dictionary<Control, ErrorIconAlignment>();
+        private readonly Dictionary<Control, PictureBox> _icons = new Dictionary<Control, PictureBox>();
+        private readonly ToolTip _tips = new ToolTip { ShowAlways = true };
 
         public DXValidationProvider(IContainer container) => container?.Add(this);
 
         public void SetValidationRule(Control control, ValidationRule rule) => _rules[control] = rule;
 
-        public void SetIconAlignment(Control control, ErrorIconAlignment alignment) => _icons.SetIconAlignment(control, alignment);
+        public void SetIconAlignment(Control control, ErrorIconAlignment alignment) => _alignments[control] = alignment;
 
         public bool Validate()
         {
@@ -82,10 +90,31 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             foreach (var pair in _rules)
             {
                 bool ok = pair.Value == null || pair.Value.Validate(pair.Key, ValueOf(pair.Key));
-                _icons.SetError(pair.Key, ok ? string.Empty : pair.Value.ErrorText);
+                ShowIcon(pair.Key, ok ? null : pair.Value);
                 valid &= ok;
             }
             return valid;
+        }
+
+        private void ShowIcon(Control control, ValidationRule failed)
+        {
+            if (!_icons.TryGetValue(control, out PictureBox icon))
+            {
+                if (failed == null || control.Parent == null)
+                    return;
+                icon = new PictureBox { Size = new Size(16, 16), SizeMode = PictureBoxSizeMode.StretchImage, Image = SystemIcons.Error.ToBitmap() };
+                control.Parent.Controls.Add(icon);
+                _icons[control] = icon;
+            }
+            icon.Visible = failed != null;
+            if (failed == null)
+                return;
+            string alignment = (_alignments.TryGetValue(control, out var set) ? set : ErrorIconAlignment.MiddleRight).ToString();
+            int x = alignment.EndsWith("Right") ? control.Right : control.Left - icon.Width;
+            int y = alignment.StartsWith("Top") ? control.Top : alignment.StartsWith("Bottom") ? control.Bottom - icon.Height : control.Top + (control.Height - icon.Height) / 2;
+            icon.Location = new Point(x, y);
+            icon.BringToFront();
+            _tips.SetToolTip(icon, failed.ErrorText);
         }
 
         internal static object ValueOf(Control control) => control is BaseEdit edit ? edit.EditValue : control?.Text;
