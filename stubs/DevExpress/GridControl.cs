@@ -220,9 +220,15 @@ namespace DevExpress.XtraGrid
             foreach (EditorButton button in item.Buttons.AsEnumerable().Reverse())
             {
                 var pressed = button;
-                var control = new Button
+                // A label, not a Button: Mono's button insets its text by 4 pixels a side and draws none
+                // when the rest is lower than the font, as it is in a grid row.
+                var control = new Label
                 {
                     Text = button.Kind == ButtonPredefines.Delete ? "X" : "...",
+                    TextAlign = ContentAlignment.MiddleCenter,
+                    BorderStyle = BorderStyle.FixedSingle,
+                    BackColor = SystemColors.Control,
+                    Cursor = Cursors.Hand,
                     Width = 26,
                     Height = Math.Max(cell.Height - 2, 12),
                     Margin = new Padding(1, 0, 0, 0)
