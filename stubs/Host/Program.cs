@@ -5,6 +5,7 @@ using System;
 using System.Configuration;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using NAF.Plugin;
@@ -16,6 +17,7 @@ namespace Host
         [STAThread]
         public static int Main(string[] args)
         {
+            Console.OutputEncoding = new UTF8Encoding(false);
             Application.EnableVisualStyles();
             PluginHost.Services = new HostServices(ConfigurationManager.AppSettings["CompanyDatabase"]);
             Form dashboard = fenmeLia.Plugin.Start();
