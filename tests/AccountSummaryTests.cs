@@ -165,12 +165,14 @@ namespace fenmeLia.Tests
                 using (var document = PdfReader.Open(pdf, PdfDocumentOpenMode.Import))
                     Assert.True(document.Pages[0].Width.Point > document.Pages[0].Height.Point);
 
+                // A second export shows the dates chosen since the first.
+                Ui.Run(() => Ui.Field<DateEdit>(summary.Form, "dtStart").EditValue = DateTime.Today.AddDays(-3));
                 Export(summary, "SaveAsExcel_Click", xlsx);
                 using (var workbook = new XLWorkbook(xlsx))
                 {
                     IXLWorksheet sheet = workbook.Worksheet(1);
                     Assert.Equal("Hesap Hareketleri", sheet.Cell(1, 1).GetString());
-                    Assert.Contains(DateTime.Today.ToShortDateString(), sheet.Cell(2, 1).GetString());
+                    Assert.Contains(DateTime.Today.AddDays(-3).ToShortDateString() + " - " + DateTime.Today.ToShortDateString(), sheet.Cell(2, 1).GetString());
                     Assert.Contains("Erp Bank Code", sheet.Row(4).CellsUsed().Select(c => c.GetString()));
                     Assert.Equal(Ui.Run(() => summary.View.DataRowCount), sheet.RowsUsed().Count() - 3);
                 }

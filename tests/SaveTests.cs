@@ -1,7 +1,10 @@
 using eLogoBanking.Common.Models.Enums;
 using fenmeLia.Process;
+using Host;
+using NAF.Plugin;
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -132,6 +135,59 @@ namespace fenmeLia.Tests
             {
                 Ui.Scalar("DELETE FROM TBLCABNKSABIT WHERE CARIKODU='120.01.002'");
                 Ui.Scalar("UPDATE TBLBNKHESSABIT SET IBANNO='TR660009020000000000000006' WHERE NETHESKODU='BNK006'");
+            }
+        }
+
+        [Fact]
+        public void ARowThatFailsLeavesNoOneSidedLineAndDoesNotHoldBackTheNextRow()
+        {
+            try
+            {
+                using (var summary = Summary.Open())
+                {
+                    Ui.Run(() =>
+                    {
+                        // An accounting code outside the chart: the bank line is added, the accounting line refused.
+                        summary.Data("tl-08").AccountingCode = "999.99.999";
+                        summary.Data("tl-04").ErpCustomerCode = "120.01.001";
+                        summary.Data("tl-04").Status = "Kaydedilebilir";
+                    });
+                    Assert.StartsWith("Hesap ekstresi kayıtlarına ait fiş oluşturulamadı.", summary.Save("tl-08", "tl-04"));
+                    Assert.Equal("Dekont Oluşturma Hatası", summary.Data("tl-08").TransactionResult);
+                    Assert.Equal(0, Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM TBLDEKOTRA WHERE ACIKLAMA1='MEVDUAT FAIZI'")));
+                    Assert.Equal(0, Convert.ToInt32(Ui.Scalar("SELECT COUNT(*) FROM TBLBNKHESTRA WHERE ACIKLAMA='MEVDUAT FAIZI'")));
+
+                    Assert.Equal("Kaydedildi", summary.Data("tl-04").Status);
+                    Assert.Equal("Aktarım Yapıldı", summary.Data("tl-04").TransactionResult);
+                    Assert.Equal("120.01.001", ProcessHelper.GetBankaLogTra(summary.Data("tl-04").ErpFicheNo).KarsiHesKod);
+                }
+            }
+            finally
+            {
+                Ui.Scalar("DELETE FROM TBLBNKHESTRA WHERE YEDEK15='tl-04'");
+            }
+        }
+
+        [Fact]
+        public void ASlipWhoseCompanyLoginFailsShowsTheLoginError()
+        {
+            using (var summary = Summary.Open())
+            {
+                summary.Pick("tl-04", "GetErpCustomerCodeRepoItemButtonEdit_ButtonClick", "120.01.002");
+                // The host hands out no trusted key, so the company login refuses.
+                var trustedKey = typeof(HostServices).GetField("_trustedKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                object key = trustedKey.GetValue(PluginHost.Services);
+                trustedKey.SetValue(PluginHost.Services, string.Empty);
+                try
+                {
+                    Assert.StartsWith("Hesap ekstresi kayıtlarına ait fiş oluşturulamadı.", summary.Save("tl-04"));
+                }
+                finally
+                {
+                    trustedKey.SetValue(PluginHost.Services, key);
+                }
+                Assert.Equal("Güvenilir anahtar verilmedi.", summary.Data("tl-04").TransactionResult);
+                Assert.Equal("Kaydedilebilir", summary.Data("tl-04").Status);
             }
         }
 

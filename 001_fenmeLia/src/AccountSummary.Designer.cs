@@ -9,6 +9,7 @@ namespace fenmeLia
             if (disposing && (components != null))
             {
                 components.Dispose();
+                _registeredRowFont?.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -31,6 +31,11 @@ namespace fenmeLia
 
         private string _netHesCode = string.Empty;
         FirmSettingsResponse firmSettingsResponse;
+        // The designed page header, whose dtStart and dtEnd placeholders each export fills in.
+        private readonly string _rtfPageHeader;
+
+        // One italic font for every registered cell, disposed with the form.
+        private Font _registeredRowFont;
 
         //Is Header Clicked
         static bool IsHeaderClicked = false;
@@ -43,6 +48,7 @@ namespace fenmeLia
         {
             FormCaption = "Hesap Özeti";
             InitializeComponent();
+            _rtfPageHeader = gridView.OptionsPrint.RtfPageHeader;
             _bankAccountTransactionRequest = bankAccountTransactionRequest;
             _bankAccountTransactionResponse = bankAccountTransactionResponse;
             _accountInfo = accountInfo;
@@ -149,13 +155,13 @@ namespace fenmeLia
                         voucherType == (int)TransactionVoucherType.SenetFisi)
                     {
                         // Maps the slip type and direction to 1 (cheque, credit), 2 (cheque,
-                        // debit), 3 (note, credit) or 4 (note, debit). Only "Credit" and "Alacak"
-                        // count as credit here; SetCheckBillColumns also accepts "A".
+                        // debit), 3 (note, credit) or 4 (note, debit). "Credit", "Alacak" and "A"
+                        // count as credit, as in SetCheckBillColumns.
                         int voucherTypeDetail = 1;
                         if (voucherType == (int)TransactionVoucherType.CekFisi)
-                            voucherTypeDetail = (item.Type == "Credit" || item.Type == "Alacak") ? 1 : 2;
+                            voucherTypeDetail = (item.Type == "Credit" || item.Type == "Alacak" || item.Type == "A") ? 1 : 2;
                         if (voucherType == (int)TransactionVoucherType.SenetFisi)
-                            voucherTypeDetail = (item.Type == "Credit" || item.Type == "Alacak") ? 3 : 4;
+                            voucherTypeDetail = (item.Type == "Credit" || item.Type == "Alacak" || item.Type == "A") ? 3 : 4;
 
                         var checkBillModels = ProcessHelper.GetCheckBillDekontFromTable(erpFicheNo, voucherTypeDetail);
                         // Cheque numbers are joined without Distinct, so every cheque on the slip
@@ -195,9 +201,9 @@ namespace fenmeLia
                         // admits only cheque or note slips.
                         var cekSenType = TCekSenType.csMCEK;
                         if (voucherType == (int)TransactionVoucherType.CekFisi)
-                            cekSenType = (item.Type == "Credit" || item.Type == "Alacak") ? TCekSenType.csCCEK : TCekSenType.csOCEK;
+                            cekSenType = (item.Type == "Credit" || item.Type == "Alacak" || item.Type == "A") ? TCekSenType.csCCEK : TCekSenType.csOCEK;
                         if (voucherType == (int)TransactionVoucherType.SenetFisi)
-                            cekSenType = (item.Type == "Credit" || item.Type == "Alacak") ? TCekSenType.csCSNT : TCekSenType.csOSNT;
+                            cekSenType = (item.Type == "Credit" || item.Type == "Alacak" || item.Type == "A") ? TCekSenType.csCSNT : TCekSenType.csOSNT;
 
                         var checkBillModels = ProcessHelper.GetCheckBills(cekSenType, item.ChequePnoteNumber);
                         // With no matching cheque, the codes from the slip settings stay in place
@@ -726,6 +732,7 @@ namespace fenmeLia
             string retValBankaBorcAlacak = string.Empty;
             string retValCekSenet = string.Empty;
             string retValCreditCard = string.Empty;
+            bool anyRowFailed = false;
 
             foreach (int selectedIndex in gridView.GetSelectedRows())
             {
@@ -736,6 +743,11 @@ namespace fenmeLia
                     //Belgeler kaydedilmeden once gecerlilik kontrolu yapilacak.
                     if (!BeforeSave(accountSummaryItem))
                         return;
+
+                    // Each row starts from empty results, so an earlier row's error neither holds
+                    // back this row's success handling nor stands in for its result.
+                    anyRowFailed |= !string.IsNullOrEmpty(retValHavaleEftVirman + retValBankaBorcAlacak + retValCekSenet + retValCreditCard);
+                    retValHavaleEftVirman = retValBankaBorcAlacak = retValCekSenet = retValCreditCard = string.Empty;
 
                     if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.Havale || accountSummaryItem.VoucherType == (int)TransactionVoucherType.HavaleEftVirman)
                     {
@@ -842,8 +854,8 @@ namespace fenmeLia
                 }
             }
 
-            // The final message reflects the result values left after the last processed row.
-            if (string.IsNullOrEmpty(retValBankaBorcAlacak) && string.IsNullOrEmpty(retValHavaleEftVirman) && string.IsNullOrEmpty(retValCekSenet) && string.IsNullOrEmpty(retValCreditCard))
+            // The final message tells of a failure when any processed row failed.
+            if (!anyRowFailed && string.IsNullOrEmpty(retValBankaBorcAlacak) && string.IsNullOrEmpty(retValHavaleEftVirman) && string.IsNullOrEmpty(retValCekSenet) && string.IsNullOrEmpty(retValCreditCard))
             {
                 InfoMessage.Show("Hesap ekstresi kayıtlarına ait fiş oluşturma süreci tamamlandı. Oluşturulan fişlere Hesap Ekstresi ekranındaki F9 seçeneğinden ulaşabilirsiniz. ");
             }
@@ -1030,7 +1042,7 @@ namespace fenmeLia
                 gridView.OptionsSelection.ShowCheckBoxSelectorInPrintExport = DevExpress.Utils.DefaultBoolean.False;
                 // Replaces the dtStart and dtEnd placeholders in the page header with the chosen
                 // dates.
-                gridView.OptionsPrint.RtfPageHeader = gridView.OptionsPrint.RtfPageHeader.Replace("dtStart", dtStart.Text).Replace("dtEnd", dtEnd.Text);
+                gridView.OptionsPrint.RtfPageHeader = _rtfPageHeader.Replace("dtStart", dtStart.Text).Replace("dtEnd", dtEnd.Text);
                 gridView.OptionsPrint.EnableAppearanceOddRow = true;
                 gridView.Columns["ReceiverAccountIban"].OptionsColumn.Printable = DevExpress.Utils.DefaultBoolean.False;
                 gridView.Columns["ErpBankCode"].OptionsColumn.Printable = DevExpress.Utils.DefaultBoolean.False;
@@ -1066,7 +1078,7 @@ namespace fenmeLia
             {
                 ProcessHelper.Log.Write("Exporting as excel...", LogStatus.Info, nameof(SaveAsExcel_Click));
                 gridView.OptionsSelection.ShowCheckBoxSelectorInPrintExport = DevExpress.Utils.DefaultBoolean.False;
-                gridView.OptionsPrint.RtfPageHeader = gridView.OptionsPrint.RtfPageHeader.Replace("dtStart", dtStart.Text).Replace("dtEnd", dtEnd.Text);
+                gridView.OptionsPrint.RtfPageHeader = _rtfPageHeader.Replace("dtStart", dtStart.Text).Replace("dtEnd", dtEnd.Text);
                 gridView.OptionsPrint.EnableAppearanceOddRow = true;
                 gridView.Columns["ReceiverAccountIban"].OptionsColumn.Printable = DevExpress.Utils.DefaultBoolean.True;
                 gridView.Columns["ErpBankCode"].OptionsColumn.Printable = DevExpress.Utils.DefaultBoolean.True;
@@ -1149,7 +1161,7 @@ namespace fenmeLia
                 // a range selection from keeping them selected.
                 gridView.UnselectRow(e.RowHandle);
                 e.Appearance.ForeColor = Color.Gray;
-                e.Appearance.Font = new Font(grdAccountSummary.Font, FontStyle.Italic);
+                e.Appearance.Font = _registeredRowFont ?? (_registeredRowFont = new Font(grdAccountSummary.Font, FontStyle.Italic));
             }
             else if (status == EnumHelper.GetDescription(DataStatus.NonRegisterable))
             {

@@ -691,8 +691,9 @@ namespace fenmeLia.Process
             // The last day of the month is the first of the next month minus one day, e.g. 1 Feb
             // -> 1 Mar -> 28 or 29 Feb.
             DateTime lastDayOfTheMonth = firstDayOfTheMonth.AddMonths(1).AddDays(-1);
-            string firsDayOfTheWeek = date.AddDays(1 - (int)date.DayOfWeek).ToShortDateString();
-            string lastDayOfTheWeek = date.AddDays(6).ToShortDateString();
+            // The week runs Monday to Sunday; DayOfWeek counts Sunday as 0.
+            string firsDayOfTheWeek = date.AddDays(-(((int)date.DayOfWeek + 6) % 7)).ToShortDateString();
+            string lastDayOfTheWeek = date.AddDays(6 - ((int)date.DayOfWeek + 6) % 7).ToShortDateString();
             string whereClause = string.Empty;
             string whereClauseDebtCredit = string.Empty;
             switch (dateRange)
@@ -1113,10 +1114,13 @@ namespace fenmeLia.Process
             finally
             {
                 // Objects made from the kernel are released before the library is freed and the
-                // kernel itself is released.
-                Marshal.ReleaseComObject(netRS);
+                // kernel itself is released. An object left null by a failed login is skipped.
+                if (netRS != null)
+                    Marshal.ReleaseComObject(netRS);
 
-                Marshal.ReleaseComObject(sirket);
+                if (sirket != null)
+
+                    Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
                 Marshal.ReleaseComObject(kernel);
@@ -1202,9 +1206,12 @@ namespace fenmeLia.Process
             }
             finally
             {
-                Marshal.ReleaseComObject(netRS);
+                if (netRS != null)
+                    Marshal.ReleaseComObject(netRS);
 
-                Marshal.ReleaseComObject(sirket);
+                if (sirket != null)
+
+                    Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
                 Marshal.ReleaseComObject(kernel);
@@ -1343,12 +1350,16 @@ namespace fenmeLia.Process
                     insertQuery = "UPDATE TBLDEKOTRA SET FISNO ='" + EscapeSqlLiteral(bankaDekont.Seri_No + bankaDekont.Dekont_No.ToString()) + "' WHERE SERI_NO='" + EscapeSqlLiteral(bankaDekont.Seri_No) + "' AND DEKONT_NO='" + bankaDekont.Dekont_No.ToString() + "'";
                     netRS.Calistir(insertQuery);
                 }
+                else
+                {
+                    throw new InvalidOperationException(retValBankaBorcAlacak);
+                }
             }
             catch (Exception ex)
             {
                 Log.Write("Exception: " + ex.Message, LogStatus.Error);
 
-                // Compensation runs only when an exception is thrown. If exactly one line was
+                // Compensation runs when an add throws or returns false. If exactly one line was
                 // added, it is read back by its ENTEGREFKEY and deleted, so no one-sided entry
                 // stays.
                 if (blnBankaDekont && !blnGiderDekont)
@@ -1371,11 +1382,16 @@ namespace fenmeLia.Process
             }
             finally
             {
-                Marshal.ReleaseComObject(bankaDekont);
+                if (bankaDekont != null)
+                    Marshal.ReleaseComObject(bankaDekont);
 
-                Marshal.ReleaseComObject(netRS);
+                if (netRS != null)
 
-                Marshal.ReleaseComObject(sirket);
+                    Marshal.ReleaseComObject(netRS);
+
+                if (sirket != null)
+
+                    Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
                 Marshal.ReleaseComObject(kernel);
@@ -1507,11 +1523,20 @@ namespace fenmeLia.Process
             }
             finally
             {
-                Marshal.ReleaseComObject(bankaHavaleEftVirman);
+                if (bankaLogTra != null)
+                    Marshal.ReleaseComObject(bankaLogTra);
 
-                Marshal.ReleaseComObject(netRS);
+                if (bankaHavaleEftVirman != null)
 
-                Marshal.ReleaseComObject(sirket);
+                    Marshal.ReleaseComObject(bankaHavaleEftVirman);
+
+                if (netRS != null)
+
+                    Marshal.ReleaseComObject(netRS);
+
+                if (sirket != null)
+
+                    Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
                 Marshal.ReleaseComObject(kernel);
@@ -1656,6 +1681,10 @@ namespace fenmeLia.Process
                         VoucherType = accountSummaryItem.VoucherType,
                         VoucherTypeDetail = voucherTypeDetail
                     });
+
+                    // Each number's object is released before the next number makes its own.
+                    Marshal.ReleaseComObject(dekCekSen);
+                    dekCekSen = null;
                 }
             }
             catch (Exception ex)
@@ -1665,11 +1694,16 @@ namespace fenmeLia.Process
             }
             finally
             {
-                Marshal.ReleaseComObject(dekCekSen);
+                if (dekCekSen != null)
+                    Marshal.ReleaseComObject(dekCekSen);
 
-                Marshal.ReleaseComObject(netRS);
+                if (netRS != null)
 
-                Marshal.ReleaseComObject(sirket);
+                    Marshal.ReleaseComObject(netRS);
+
+                if (sirket != null)
+
+                    Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
                 Marshal.ReleaseComObject(kernel);
@@ -2272,13 +2306,12 @@ namespace fenmeLia.Process
             if (voucherType == 4 || voucherType == 5)
             {
                 int voucherTypeDetail = 1;
-                // Only "Credit" and "Alacak" count as credit here; otherwise the mapping follows
-                // GetFicheNoByUniqueIdAsync.
+                // The mapping follows GetFicheNoByUniqueIdAsync.
                 if (voucherType == 4)
-                    voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" ? 1 : 2;
+                    voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" || debitOrCredit == "A" ? 1 : 2;
 
                 if (voucherType == 5)
-                    voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" ? 3 : 4;
+                    voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" || debitOrCredit == "A" ? 3 : 4;
 
                 var checkBillModels = GetCheckBillDekontFromTable(uniqueId, voucherTypeDetail);
 
