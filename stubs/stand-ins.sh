@@ -8,7 +8,7 @@ start_stand_ins() {
     local root; root="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
     mkdir -p "$STAND_IN_LOGS"
     dotnet "$root/stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll" 14330 \
-        "$root/stubs/SqlServer/bin/Debug/net10.0/seed.sql" "$root/001_fenmeLia/ELOGOBANKING.sql" \
+        "$root/stubs/SqlServer/bin/Debug/net10.0/seed.sql" "$root/fenmeLia/ELOGOBANKING.sql" \
         > "$STAND_IN_LOGS/sqlserver.log" 2>&1 &
     STAND_IN_PIDS+=($!)
     dotnet "$root/stubs/BankingService/bin/Debug/net10.0/BankingService.dll" 18080 \
