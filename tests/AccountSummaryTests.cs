@@ -103,7 +103,7 @@ namespace fenmeLia.Tests
                 Assert.Equal("Kaydedilemez", summary.Data("tl-04").Status);
                 Assert.Equal(2, summary.Data("tl-04").VoucherType);
 
-                ChangeType(summary, "creditCardSlipSlipMenuItem_Click", null, "tl-04", "tl-08");
+                ChangeType(summary, "CreditCardSlipMenuItem_Click", null, "tl-04", "tl-08");
                 Assert.Equal(6, summary.Data("tl-04").VoucherType);
                 Assert.Equal("KK001", summary.Data("tl-04").ErpCreditCardNo);
                 Assert.Equal(3, summary.Data("tl-08").VoucherType);

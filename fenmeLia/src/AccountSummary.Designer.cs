@@ -314,7 +314,7 @@ namespace fenmeLia
             this.creditCardSlipMenuItem.Name = "creditCardSlipMenuItem";
             this.creditCardSlipMenuItem.Size = new System.Drawing.Size(199, 22);
             this.creditCardSlipMenuItem.Text = "Kredi Kartı Fişi";
-            this.creditCardSlipMenuItem.Click += new System.EventHandler(this.creditCardSlipSlipMenuItem_Click);
+            this.creditCardSlipMenuItem.Click += new System.EventHandler(this.CreditCardSlipMenuItem_Click);
             // 
             // accountSummaryDataBindingSource
             // 

@@ -564,10 +564,10 @@ namespace fenmeLia
             // TotalDays includes fractions of a day. For example, 1 January to 30 June of a
             // non-leap year is 180 days and is accepted, while 1 January to 1 July is 181 days and
             // is rejected.
-            TimeSpan m = dtEnd.DateTime - dtStart.DateTime;
+            TimeSpan range = dtEnd.DateTime - dtStart.DateTime;
             var dateRangeValidationRule = new DateRangeValidationRule();
 
-            if (m.TotalDays > 180)
+            if (range.TotalDays > 180)
             {
                 dateRangeValidationRule.ErrorText = "Başlangıç - bitiş tarih aralığı 6 aydan fazla seçilemez";
                 dateRangeValidationRule.Value1 = dtStart.DateTime;
@@ -772,20 +772,20 @@ namespace fenmeLia
                         //Banka Borc/Alacak Dekont fisi
                         try
                         {
-                            string kkartack = "";
+                            string krediKartAck = "";
                             if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.KrediKartiDekontu)
                             {
-                                kkartack = ProcessHelper.getCreditCardAck(accountSummaryItem.ErpCreditCardNo);
-                                kkartack = accountSummaryItem.ErpCreditCardNo + " " + kkartack;
+                                krediKartAck = ProcessHelper.getCreditCardAck(accountSummaryItem.ErpCreditCardNo);
+                                krediKartAck = accountSummaryItem.ErpCreditCardNo + " " + krediKartAck;
                                 // Keeps the card description within 50 characters. For example,
                                 // card number "K1" plus a space plus a 60-character description
                                 // gives 63 characters, of which the first 50 are kept.
-                                if (kkartack.Length > 50)
+                                if (krediKartAck.Length > 50)
                                 {
-                                    kkartack = kkartack.Substring(0, 50);
+                                    krediKartAck = krediKartAck.Substring(0, 50);
                                 }
                             }
-                            retValBankaBorcAlacak = ProcessHelper.BankaBorcAlacakFisiOlustur(accountSummaryItem, _netHesCode, retValBankaBorcAlacak, kkartack);
+                            retValBankaBorcAlacak = ProcessHelper.BankaBorcAlacakFisiOlustur(accountSummaryItem, _netHesCode, retValBankaBorcAlacak, krediKartAck);
                         }
                         catch (Exception ex)
                         {
@@ -999,7 +999,7 @@ namespace fenmeLia
             await ChangeSlipType(TransactionVoucherType.HavaleEftVirman);
         }
 
-        private async void creditCardSlipSlipMenuItem_Click(object sender, EventArgs e)
+        private async void CreditCardSlipMenuItem_Click(object sender, EventArgs e)
         {
             await ChangeSlipType(TransactionVoucherType.KrediKartiDekontu);
         }
@@ -1106,12 +1106,12 @@ namespace fenmeLia
                 if (gridView.FocusedRowHandle < 0)
                     return;
 
-                GridViewInfo viex = (GridViewInfo)gridView.GetViewInfo();
-                GridCellInfo gci = viex.GetGridCellInfo(gridView.FocusedRowHandle, gridView.FocusedColumn);
+                GridViewInfo viewInfo = (GridViewInfo)gridView.GetViewInfo();
+                GridCellInfo cellInfo = viewInfo.GetGridCellInfo(gridView.FocusedRowHandle, gridView.FocusedColumn);
 
-                if (gci != null)
+                if (cellInfo != null)
                 {
-                    var popupMenu = new Point(gci.Bounds.Right, gci.Bounds.Bottom);
+                    var popupMenu = new Point(cellInfo.Bounds.Right, cellInfo.Bounds.Bottom);
                     // Moves the cell's corner by the form's location so the menu opens near the
                     // focused cell.
                     popupMenu.Offset(Location);
@@ -1365,10 +1365,10 @@ namespace fenmeLia
             }
             else
             {
-                var bankCode = ProcessHelper.GetErpAccountingCodeFromLookUp();
-                if (!string.IsNullOrEmpty(bankCode))
+                var accountingCode = ProcessHelper.GetErpAccountingCodeFromLookUp();
+                if (!string.IsNullOrEmpty(accountingCode))
                 {
-                    gridView.SetFocusedRowCellValue("AccountingCode", bankCode);
+                    gridView.SetFocusedRowCellValue("AccountingCode", accountingCode);
                 }
                 gridView.CloseEditor();
             }

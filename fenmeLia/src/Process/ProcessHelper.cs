@@ -77,7 +77,7 @@ namespace fenmeLia.Process
                 try
                 {
                     string logoCcClientId = AppSettings.LoginSettings.LogoCcClientId;
-                    string logocCcClientSecret = AppSettings.LoginSettings.LogoCcClientSecret;
+                    string logoCcClientSecret = AppSettings.LoginSettings.LogoCcClientSecret;
                     string requestBody = "grant_type=client_credentials";
                     var httpRequestMessage = new HttpRequestMessage
                     {
@@ -90,7 +90,7 @@ namespace fenmeLia.Process
                             {"ErpUserName", AppSettings.FirmInfo.Username ?? AppSettings.UserInfo.Name},
                             {"ErpType", "Netsis?"},
                             {"AppVersion", FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion},
-                            {HttpRequestHeader.Authorization.ToString() ,"Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes($"{logoCcClientId}:{logocCcClientSecret}"))},
+                            {HttpRequestHeader.Authorization.ToString() ,"Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes($"{logoCcClientId}:{logoCcClientSecret}"))},
                             {HttpRequestHeader.Accept.ToString(), "application/json"},
                             {HttpRequestHeader.ContentType.ToString(), "application/x-www-form-urlencoded"}
                         }
@@ -628,7 +628,7 @@ namespace fenmeLia.Process
         public static double GetExchangeRateFromTCMB(string currency = null, DateTime? dateTime = null)
         {
             // A null date asks for the rate at the current time.
-            var teCMBCurrencyRequest = new TCMBCurrencyRequest
+            var tcmbCurrencyRequest = new TCMBCurrencyRequest
             {
                 BuyingOrSelling = "A",
                 PresentCurrency = currency,
@@ -641,7 +641,7 @@ namespace fenmeLia.Process
             Log.Write("Method çağrıldı.");
 
             string postUrl = AppSettings.LoginSettings.Connection + "tcmb";
-            string postData = JsonConvert.SerializeObject(teCMBCurrencyRequest);
+            string postData = JsonConvert.SerializeObject(tcmbCurrencyRequest);
 
             var httpRequestMessage = new HttpRequestMessage
             {
@@ -692,7 +692,7 @@ namespace fenmeLia.Process
             // -> 1 Mar -> 28 or 29 Feb.
             DateTime lastDayOfTheMonth = firstDayOfTheMonth.AddMonths(1).AddDays(-1);
             // The week runs Monday to Sunday; DayOfWeek counts Sunday as 0.
-            string firsDayOfTheWeek = date.AddDays(-(((int)date.DayOfWeek + 6) % 7)).ToShortDateString();
+            string firstDayOfTheWeek = date.AddDays(-(((int)date.DayOfWeek + 6) % 7)).ToShortDateString();
             string lastDayOfTheWeek = date.AddDays(6 - ((int)date.DayOfWeek + 6) % 7).ToShortDateString();
             string whereClause = string.Empty;
             string whereClauseDebtCredit = string.Empty;
@@ -706,8 +706,8 @@ namespace fenmeLia.Process
                     break;
 
                 case "toWeek":
-                    whereClause = " AND (TARIH >= CONVERT(dateTime, '" + firsDayOfTheWeek + "', 103)) AND (TARIH <= CONVERT(dateTime, '" + lastDayOfTheWeek + "', 103))";
-                    whereClauseDebtCredit = " AND (B.TARIH >= CONVERT(dateTime, '" + firsDayOfTheWeek + "', 103)) AND (B.TARIH <= CONVERT(dateTime, '" + lastDayOfTheWeek + "', 103))";
+                    whereClause = " AND (TARIH >= CONVERT(dateTime, '" + firstDayOfTheWeek + "', 103)) AND (TARIH <= CONVERT(dateTime, '" + lastDayOfTheWeek + "', 103))";
+                    whereClauseDebtCredit = " AND (B.TARIH >= CONVERT(dateTime, '" + firstDayOfTheWeek + "', 103)) AND (B.TARIH <= CONVERT(dateTime, '" + lastDayOfTheWeek + "', 103))";
                     break;
 
                 case "toMonth":
@@ -881,27 +881,27 @@ namespace fenmeLia.Process
                         comm.Parameters.AddWithValue("fisNo", fisNo);
 
                         var r = comm.ExecuteReader();
-                        DekoTraDetail dekoTragDetail;
+                        DekoTraDetail dekoTraDetail;
                         while (r.Read())
                         {
-                            dekoTragDetail = new DekoTraDetail();
+                            dekoTraDetail = new DekoTraDetail();
 
-                            dekoTragDetail.SeriNo = r["SERI_NO"].ToString();
+                            dekoTraDetail.SeriNo = r["SERI_NO"].ToString();
                             // An empty DEKONT_NO or SIRA_NO fails Convert.ToInt32 and ends the
                             // read at that row.
-                            dekoTragDetail.DekontNo = Convert.ToInt32(r["DEKONT_NO"].ToString());
-                            dekoTragDetail.SiraNo = Convert.ToInt32(r["SIRA_NO"].ToString());
-                            dekoTragDetail.FisNo = r["FISNO"].ToString();
-                            dekoTragDetail.EntegrefKey = r["ENTEGREFKEY"].ToString();
-                            dekoTragDetail.CM = r["C_M"].ToString();
-                            dekoTragDetail.Kod = r["KOD"].ToString();
-                            dekoTragDetail.ProjeKodu = r["PROJE_KODU"].ToString();
-                            dekoTragDetail.PlasiyerKodu = r["PLASIYER"].ToString();
-                            dekoTragDetail.MuhRefKodu = r["REFERANS"].ToString();
-                            dekoTragDetail.ACIKLAMA1 = r["ACIKLAMA1"].ToString();
-                            dekoTragDetail.ACIKLAMA2 = r["ACIKLAMA2"].ToString();
+                            dekoTraDetail.DekontNo = Convert.ToInt32(r["DEKONT_NO"].ToString());
+                            dekoTraDetail.SiraNo = Convert.ToInt32(r["SIRA_NO"].ToString());
+                            dekoTraDetail.FisNo = r["FISNO"].ToString();
+                            dekoTraDetail.EntegrefKey = r["ENTEGREFKEY"].ToString();
+                            dekoTraDetail.CM = r["C_M"].ToString();
+                            dekoTraDetail.Kod = r["KOD"].ToString();
+                            dekoTraDetail.ProjeKodu = r["PROJE_KODU"].ToString();
+                            dekoTraDetail.PlasiyerKodu = r["PLASIYER"].ToString();
+                            dekoTraDetail.MuhRefKodu = r["REFERANS"].ToString();
+                            dekoTraDetail.ACIKLAMA1 = r["ACIKLAMA1"].ToString();
+                            dekoTraDetail.ACIKLAMA2 = r["ACIKLAMA2"].ToString();
 
-                            dekontraDetailList.Add(dekoTragDetail);
+                            dekontraDetailList.Add(dekoTraDetail);
                         }
                     }
                 }
@@ -960,7 +960,7 @@ namespace fenmeLia.Process
         }
         internal static List<CheckBillModel> GetCheckBills(TCekSenType cekSenType, string checkSeriNo = null)
         {
-            var pstables = new List<CheckBillModel>();
+            var checkBills = new List<CheckBillModel>();
             try
             {
                 // Same table-name rule as GetCheckBillFromTable: csMCEK reads TBLMCEK.
@@ -993,7 +993,7 @@ namespace fenmeLia.Process
                         var r = comm.ExecuteReader();
                         while (r.Read())
                         {
-                            pstables.Add(new CheckBillModel
+                            checkBills.Add(new CheckBillModel
                             {
                                 CheckBillNo = r["SC_NO"].ToString(),
                                 DueDate = Convert.ToDateTime(r["VADETRH"]),
@@ -1013,7 +1013,7 @@ namespace fenmeLia.Process
                 Log.Write("Exception: " + ex.Message, LogStatus.Error);
             }
 
-            return pstables;
+            return checkBills;
         }
 
         /// <summary>
@@ -1060,7 +1060,7 @@ namespace fenmeLia.Process
                 }
 
                 // Currency is parsed by enum name; an unknown name throws and is logged.
-                int k34Currency = (int)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency);
+                int currencyType = (int)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency);
 
                 // Every text value is escaped because the statement is built as a literal.
                 var insertQuery = string.Format(
@@ -1072,7 +1072,7 @@ namespace fenmeLia.Process
                     EscapeSqlLiteral(accountSummaryItem.ReceiverAccountNo),
                     "H",
                     EscapeSqlLiteral(accountSummaryItem.ReceiverIban?.Trim()),
-                    k34Currency);
+                    currencyType);
 
                 netRS.Ac(insertQuery);
                 string custCode = string.Empty;
@@ -1102,7 +1102,7 @@ namespace fenmeLia.Process
                 EscapeSqlLiteral(accountSummaryItem.ReceiverAccountNo),
                 "H",
                 EscapeSqlLiteral(accountSummaryItem.ReceiverIban?.Trim()),
-                k34Currency);
+                currencyType);
 
                     netRS.Calistir(insertQuery);
                 }
@@ -1154,15 +1154,15 @@ namespace fenmeLia.Process
 
                 netRS = kernel.yeniNetRS(sirket);
 
-                int k34Currency = (int)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency);
+                int currencyType = (int)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency);
 
                 var insertQuery = string.Empty;
                 int currency = 0;
                 // Local currency (0) stays 0. Other currencies are mapped to the NETSIS..KUR SIRA
                 // value that DOVIZTIPI stores.
-                if (k34Currency != 0)
+                if (currencyType != 0)
                 {
-                    currency = GetNetsisCurrencyNumber(k34Currency);
+                    currency = GetNetsisCurrencyNumber(currencyType);
                 }
 
                 var bnkHesSabitDetail = GetBnkHesSabitDetailFromBankCode(accountSummaryItem.ErpBankCode);
@@ -1222,7 +1222,7 @@ namespace fenmeLia.Process
         /// Writes a two-line dekont, a bank line and an accounting line, for a bank debit or
         /// credit, and links it to the UniqueId.
         /// </summary>
-        internal static string BankaBorcAlacakFisiOlustur(NetsisAccountSummaryData accountSummaryItem, string netHesCode, string retValBankaBorcAlacak, string KrediKartAck)
+        internal static string BankaBorcAlacakFisiOlustur(NetsisAccountSummaryData accountSummaryItem, string netHesCode, string retValBankaBorcAlacak, string krediKartAck)
         {
             Log.Write("Method çağrıldı");
 
@@ -1273,7 +1273,7 @@ namespace fenmeLia.Process
                 // Description are null, .Length throws and the method returns the exception
                 // message.
                 bankaDekont.Aciklama1 = generalExplanation.Length > 50 ? generalExplanation.Substring(0, 50) : generalExplanation;
-                bankaDekont.Aciklama2 = KrediKartAck;
+                bankaDekont.Aciklama2 = krediKartAck;
 
                 if (accountSummaryItem.Currency != "TL" && accountSummaryItem.Currency != "TRY")
                 {
@@ -1317,7 +1317,7 @@ namespace fenmeLia.Process
                 bankaDekont.Proje_Kodu = accountSummaryItem.ProjectCode;
                 bankaDekont.Referans = accountSummaryItem.MuhRefCode;
                 bankaDekont.Aciklama1 = generalExplanation.Length > 50 ? generalExplanation.Substring(0, 50) : generalExplanation;
-                bankaDekont.Aciklama2 = KrediKartAck;
+                bankaDekont.Aciklama2 = krediKartAck;
 
                 if (accountSummaryItem.Currency != "TL" && accountSummaryItem.Currency != "TRY")
                 {
@@ -1551,14 +1551,14 @@ namespace fenmeLia.Process
         /// </summary>
         public static string getCreditCardAck(string cardno)
         {
-            string xquery = "select ACIKLAMA from TBLKRTMAS where KRTKODU =@cardno";
+            string query = "select ACIKLAMA from TBLKRTMAS where KRTKODU =@cardno";
             var retVal = "";
             using (SqlConnection conn = new SqlConnection(AppSettings.DbInfo.Connection))
             {
                 if (conn.State != System.Data.ConnectionState.Open)
                     conn.Open();
 
-                using (SqlCommand comm = new SqlCommand(xquery, conn))
+                using (SqlCommand comm = new SqlCommand(query, conn))
                 {
                     comm.Parameters.AddWithValue("cardno", cardno ?? string.Empty);
 
@@ -1657,8 +1657,8 @@ namespace fenmeLia.Process
                     {
                         // The bank for the payment comes from the document's SC_VERILENK, and
                         // netHesCode becomes the transfer account.
-                        var pstable = GetCheckBillFromTable(cekSenType, checkBill);
-                        dekCekSen.Banka_Kodu = pstable.ScVerilenK;
+                        var checkBillModel = GetCheckBillFromTable(cekSenType, checkBill);
+                        dekCekSen.Banka_Kodu = checkBillModel.ScVerilenK;
                         dekCekSen.VirmanHesapKodu = netHesCode;
                         dekCekSen.CSDOdeme(cekSenType);
                     }
@@ -1847,7 +1847,7 @@ namespace fenmeLia.Process
         {
             var query = "SELECT TCMBBANKAKODU FROM TBLBNKSABIT BNK INNER JOIN TBLBNKHESSABIT HES ON BNK.NETBANKAKODU = HES.NETBANKAKODU WHERE HES.NETHESKODU = @netHesCode";
 
-            string retVal = string.Empty;
+            string tcmbBankCode = string.Empty;
             using (SqlConnection conn = new SqlConnection(AppSettings.DbInfo.Connection))
             {
                 if (conn.State != System.Data.ConnectionState.Open)
@@ -1860,7 +1860,7 @@ namespace fenmeLia.Process
                     var r = comm.ExecuteReader();
                     while (r.Read())
                     {
-                        retVal = r["TCMBBANKAKODU"].ToString();
+                        tcmbBankCode = r["TCMBBANKAKODU"].ToString();
                     }
                 }
             }
@@ -1903,12 +1903,12 @@ namespace fenmeLia.Process
             if (voucherType == 1)
             {
                 // Values are escaped because the lookup takes the clause as text.
-                netLookUp.WhereClause = $"(((HESAPTIPI=0 OR HESAPTIPI=14 OR HESAPTIPI=7) AND TCMBBANKAKODU<>'{EscapeSqlLiteral(retVal)}') AND (BNKHESSABITOTRALL.KILIT <> 'E'))";
+                netLookUp.WhereClause = $"(((HESAPTIPI=0 OR HESAPTIPI=14 OR HESAPTIPI=7) AND TCMBBANKAKODU<>'{EscapeSqlLiteral(tcmbBankCode)}') AND (BNKHESSABITOTRALL.KILIT <> 'E'))";
             }
 
             if (voucherType == 2)
             {
-                netLookUp.WhereClause = $"(((HESAPTIPI=0 OR HESAPTIPI=14 OR HESAPTIPI=7) AND NETHESKODU<>'{EscapeSqlLiteral(netHesCode)}' AND TCMBBANKAKODU='{EscapeSqlLiteral(retVal)}') AND (BNKHESSABITOTRALL.KILIT <> 'E'))";
+                netLookUp.WhereClause = $"(((HESAPTIPI=0 OR HESAPTIPI=14 OR HESAPTIPI=7) AND NETHESKODU<>'{EscapeSqlLiteral(netHesCode)}' AND TCMBBANKAKODU='{EscapeSqlLiteral(tcmbBankCode)}') AND (BNKHESSABITOTRALL.KILIT <> 'E'))";
             }
 
             var jsonResult = AppHelper.Instance().OpenLookUp(netLookUp);
@@ -2145,7 +2145,7 @@ namespace fenmeLia.Process
         {
             Log.Write("Method çağrıldı.");
 
-            var bnkHesSabitDetailQuery = new BnkHesSabitDetail();
+            var bnkHesSabitDetail = new BnkHesSabitDetail();
             try
             {
                 var query = "SELECT * FROM TBLBNKHESSABIT WHERE NETHESKODU= @erpBankCode";
@@ -2163,10 +2163,10 @@ namespace fenmeLia.Process
                         var r = comm.ExecuteReader();
                         while (r.Read())
                         {
-                            bnkHesSabitDetailQuery.IbanNo = r["IBANNO"].ToString();
-                            bnkHesSabitDetailQuery.BankaHesNo = r["BANKAHESNO"].ToString();
-                            bnkHesSabitDetailQuery.DovizTipi = Convert.ToInt32(r["DOVIZTIPI"].ToString());
-                            bnkHesSabitDetailQuery.NetHesKodu = erpBankCode;
+                            bnkHesSabitDetail.IbanNo = r["IBANNO"].ToString();
+                            bnkHesSabitDetail.BankaHesNo = r["BANKAHESNO"].ToString();
+                            bnkHesSabitDetail.DovizTipi = Convert.ToInt32(r["DOVIZTIPI"].ToString());
+                            bnkHesSabitDetail.NetHesKodu = erpBankCode;
                         }
                     }
                 }
@@ -2176,7 +2176,7 @@ namespace fenmeLia.Process
                 Log.Write("Exception: " + ex.Message, LogStatus.Error);
             }
 
-            return bnkHesSabitDetailQuery;
+            return bnkHesSabitDetail;
         }
 
         public static string GetErpAccountingCodeFromLookUp()
