@@ -1354,8 +1354,8 @@ namespace fenmeLia
         {
             int voucherType = Convert.ToInt32(gridView.GetFocusedRowCellValue("VoucherType"));
             // Accounting codes apply only to bank debit/credit and credit card slips.
-            if (voucherType != Convert.ToInt32(TransactionVoucherType.BankaBorcAlacakDekontu)
-                && voucherType != Convert.ToInt32(TransactionVoucherType.KrediKartiDekontu))
+            if (voucherType != (int)TransactionVoucherType.BankaBorcAlacakDekontu
+                && voucherType != (int)TransactionVoucherType.KrediKartiDekontu)
                 return;
 
 
@@ -1395,7 +1395,7 @@ namespace fenmeLia
                 // The lookup answers in JSON, and result_Data holds the picked value.
                 dynamic r = Newtonsoft.Json.Linq.JObject.Parse(result);
 
-                string returnResult = (string)r.result_Data;
+                string returnResult = r.result_Data;
 
                 gridView.SetFocusedRowCellValue("ErpCreditCardNo", returnResult);
             }

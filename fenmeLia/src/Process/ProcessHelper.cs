@@ -870,7 +870,6 @@ namespace fenmeLia.Process
                                 )
                                 SELECT dekoTra.*FROM Dekontlar dekont
                                 INNER JOIN TBLDEKOTRA dekoTra on dekoTra.DEKONT_NO = dekontNo AND dekoTra.SERI_NO = seriNo";
-                string retVal = string.Empty;
                 using (SqlConnection conn = new SqlConnection(AppSettings.DbInfo.Connection))
                 {
                     if (conn.State != System.Data.ConnectionState.Open)
@@ -926,7 +925,6 @@ namespace fenmeLia.Process
             try
             {
                 var query = "SELECT * FROM TBLBNKLOGTRA WHERE REFERANSNO = @fisNo";
-                string retVal = string.Empty;
                 using (SqlConnection conn = new SqlConnection(AppSettings.DbInfo.Connection))
                 {
                     if (conn.State != System.Data.ConnectionState.Open)
@@ -1119,7 +1117,6 @@ namespace fenmeLia.Process
                     Marshal.ReleaseComObject(netRS);
 
                 if (sirket != null)
-
                     Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
@@ -1210,7 +1207,6 @@ namespace fenmeLia.Process
                     Marshal.ReleaseComObject(netRS);
 
                 if (sirket != null)
-
                     Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
@@ -1277,7 +1273,7 @@ namespace fenmeLia.Process
 
                 if (accountSummaryItem.Currency != "TL" && accountSummaryItem.Currency != "TRY")
                 {
-                    currency = GetNetsisCurrencyNumber((int)(Enums.CurrencyType)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency));
+                    currency = GetNetsisCurrencyNumber((int)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency));
                     bankaDekont.DOVTIP = currency;
                     // The rate is fetched once and reused for the accounting line, so both lines
                     // convert at the same rate. Example: 100 USD at 32.5 gives DOVTUT 100 and
@@ -1386,11 +1382,9 @@ namespace fenmeLia.Process
                     Marshal.ReleaseComObject(bankaDekont);
 
                 if (netRS != null)
-
                     Marshal.ReleaseComObject(netRS);
 
                 if (sirket != null)
-
                     Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
@@ -1479,7 +1473,7 @@ namespace fenmeLia.Process
                 // amount, e.g. 100 EUR at 35 gives 100 and 3500.
                 if (accountSummaryItem.Currency != "TL" && accountSummaryItem.Currency != "TRY")
                 {
-                    bankaLogTra.DovizTipi = GetNetsisCurrencyNumber((int)(Enums.CurrencyType)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency));
+                    bankaLogTra.DovizTipi = GetNetsisCurrencyNumber((int)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency));
                     var rate = GetExchangeRateFromTCMB(accountSummaryItem.Currency, accountSummaryItem.Date);
                     bankaLogTra.DovizTutar = bankaLogTra.Tutar;
                     bankaLogTra.Tutar = bankaLogTra.Tutar * rate;
@@ -1527,15 +1521,12 @@ namespace fenmeLia.Process
                     Marshal.ReleaseComObject(bankaLogTra);
 
                 if (bankaHavaleEftVirman != null)
-
                     Marshal.ReleaseComObject(bankaHavaleEftVirman);
 
                 if (netRS != null)
-
                     Marshal.ReleaseComObject(netRS);
 
                 if (sirket != null)
-
                     Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
@@ -1640,7 +1631,7 @@ namespace fenmeLia.Process
 
                     if (accountSummaryItem.Currency != "TL" && accountSummaryItem.Currency != "TRY")
                     {
-                        dekCekSen.DovizTipi = (short)GetNetsisCurrencyNumber((int)(Enums.CurrencyType)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency));
+                        dekCekSen.DovizTipi = (short)GetNetsisCurrencyNumber((int)Enum.Parse(typeof(Enums.CurrencyType), accountSummaryItem.Currency));
                         // Here Tutar stays in the foreign amount and the rate goes into DovizKuru.
                         // The bank and transfer vouchers instead multiply Tutar themselves.
                         dekCekSen.DovizKuru = GetExchangeRateFromTCMB(accountSummaryItem.Currency, accountSummaryItem.Date);
@@ -1698,11 +1689,9 @@ namespace fenmeLia.Process
                     Marshal.ReleaseComObject(dekCekSen);
 
                 if (netRS != null)
-
                     Marshal.ReleaseComObject(netRS);
 
                 if (sirket != null)
-
                     Marshal.ReleaseComObject(sirket);
 
                 kernel.FreeNetsisLibrary();
@@ -1834,9 +1823,7 @@ namespace fenmeLia.Process
             var jsonResult = AppHelper.Instance().OpenLookUp(netLookUp);
             dynamic objectResults = JObject.Parse(jsonResult);
 
-            string obj = objectResults.result_Data;
-
-            return obj;
+            return objectResults.result_Data;
         }
 
         /// <summary>
@@ -1914,9 +1901,7 @@ namespace fenmeLia.Process
             var jsonResult = AppHelper.Instance().OpenLookUp(netLookUp);
             dynamic objectResults = JObject.Parse(jsonResult);
 
-            string obj = objectResults.result_Data;
-
-            return obj;
+            return objectResults.result_Data;
         }
 
         public static string GetProjectCodeFromLookUp()
@@ -1942,9 +1927,7 @@ namespace fenmeLia.Process
             var jsonResult = AppHelper.Instance().OpenLookUp(netLookUp);
             dynamic objectResults = JObject.Parse(jsonResult);
 
-            string obj = objectResults.result_Data;
-
-            return obj;
+            return objectResults.result_Data;
         }
 
         public static string GetMuhRefCodeFromLookUp()
@@ -1971,9 +1954,7 @@ namespace fenmeLia.Process
             var jsonResult = AppHelper.Instance().OpenLookUp(netLookUp);
             dynamic objectResults = JObject.Parse(jsonResult);
 
-            string obj = objectResults.result_Data;
-
-            return obj;
+            return objectResults.result_Data;
         }
 
         public static string GetPlasiyerCodeFromLookUp()
@@ -1998,9 +1979,7 @@ namespace fenmeLia.Process
             var jsonResult = AppHelper.Instance().OpenLookUp(netLookUp);
             dynamic objectResults = JObject.Parse(jsonResult);
 
-            string obj = objectResults.result_Data;
-
-            return obj;
+            return objectResults.result_Data;
         }
 
         /// <summary>
@@ -2150,7 +2129,6 @@ namespace fenmeLia.Process
             {
                 var query = "SELECT * FROM TBLBNKHESSABIT WHERE NETHESKODU= @erpBankCode";
 
-                string retVal = string.Empty;
                 using (SqlConnection conn = new SqlConnection(AppSettings.DbInfo.Connection))
                 {
                     if (conn.State != System.Data.ConnectionState.Open)
@@ -2208,9 +2186,7 @@ namespace fenmeLia.Process
             var jsonResult = AppHelper.Instance().OpenLookUp(netLookUp);
             dynamic objectResults = JObject.Parse(jsonResult);
 
-            string obj = objectResults.result_Data;
-
-            return obj;
+            return objectResults.result_Data;
         }
 
         public static async Task<FirmSettingsResponse> GetFirmSettingsFromLogoCcAsync()
