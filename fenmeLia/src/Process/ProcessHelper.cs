@@ -555,15 +555,15 @@ namespace fenmeLia.Process
 
             // if its a check or bill could contains senet or check
             string ficheNo = string.Empty;
-            if (voucherType == 4 || voucherType == 5)
+            if (voucherType == (int)TransactionVoucherType.CekFisi || voucherType == (int)TransactionVoucherType.SenetFisi)
             {
                 int voucherTypeDetail = 1;
                 // Credit ("Credit", "Alacak" or "A") maps cheques to 1 and notes to 3; anything
                 // else maps to 2 and 4. This matches the codes CekSenetFisiOlustur stores.
-                if (voucherType == 4)
+                if (voucherType == (int)TransactionVoucherType.CekFisi)
                     voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" || debitOrCredit == "A" ? 1 : 2;
 
-                if (voucherType == 5)
+                if (voucherType == (int)TransactionVoucherType.SenetFisi)
                     voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" || debitOrCredit == "A" ? 3 : 4;
 
                 var voucherNumberMap = eLogoBanking.Common.ExternalTables.VoucherNumberMap.Instance(AppSettings.DbInfo.Connection, Log);
@@ -580,7 +580,7 @@ namespace fenmeLia.Process
 
             // Types 3 and 6 read BELGENO directly from the bank line. Other types go through the
             // bank log row linked by ENTEGREFKEY.
-            if (voucherType == 3 || voucherType == 6)
+            if (voucherType == (int)TransactionVoucherType.BankaBorcAlacakDekontu || voucherType == (int)TransactionVoucherType.KrediKartiDekontu)
             {
                 query = "SELECT TOP 1 BELGENO AS REFERANSNO FROM TBLBNKHESTRA WHERE YEDEK15=@uniqueId";
             }
@@ -804,21 +804,21 @@ namespace fenmeLia.Process
             List<string> parameters = new List<string>();
             int subFormId = 2;
             int mainFormId = 37;
-            if (accountSummaryItem.VoucherType == 1)
+            if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.Havale)
             {
                 subFormId = GetBankaLogTra(accountSummaryItem.ErpFicheNo).IslemTipi == 0 ? 13 : 14;
                 parameters.Add(debtOrCredit);
                 parameters.Add(netHesCode);
                 parameters.Add(accountSummaryItem.ErpFicheNo);
             }
-            else if (accountSummaryItem.VoucherType == 2)
+            else if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.HavaleEftVirman)
             {
                 subFormId = 15;
                 parameters.Add(debtOrCredit);
                 parameters.Add(netHesCode);
                 parameters.Add(accountSummaryItem.ErpFicheNo);
             }
-            else if (accountSummaryItem.VoucherType == 3 || accountSummaryItem.VoucherType == 6)
+            else if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.BankaBorcAlacakDekontu || accountSummaryItem.VoucherType == (int)TransactionVoucherType.KrediKartiDekontu)
             {
                 mainFormId = 11;
                 // At least one dekont row must exist for ErpFicheNo. Its first row supplies the
@@ -827,7 +827,7 @@ namespace fenmeLia.Process
                 parameters.Add(dekoTraDetail.SeriNo);
                 parameters.Add(dekoTraDetail.DekontNo.ToString());
             }
-            else if (accountSummaryItem.VoucherType == 4)
+            else if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.CekFisi)
             {
                 // With several numbers joined by ';', the form opens without a number.
                 // ErpCheckBillNo must not be null.
@@ -838,7 +838,7 @@ namespace fenmeLia.Process
 
                 mainFormId = accountSummaryItem.DebitOrCredit == "A" ? 9 : 10;
             }
-            else if (accountSummaryItem.VoucherType == 5)
+            else if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.SenetFisi)
             {
                 if (!accountSummaryItem.ErpCheckBillNo.Contains(";"))
                 {
@@ -1414,13 +1414,13 @@ namespace fenmeLia.Process
                 // Type 2 uses tbVirman and type 1 with a bank code uses tbBankaHvl, both with
                 // ErpBankCode as the counter account. Everything else uses tbCariHvl with
                 // ErpCustomerCode.
-                if (accountSummaryItem.VoucherType == 2)
+                if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.HavaleEftVirman)
                 {
                     tBankaHavaleEftTip = TBankaHavaleEftTip.tbVirman;
                     karsiHesKod = accountSummaryItem.ErpBankCode;
                 }
 
-                if (accountSummaryItem.VoucherType == 1 && !string.IsNullOrEmpty(accountSummaryItem.ErpBankCode))
+                if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.Havale && !string.IsNullOrEmpty(accountSummaryItem.ErpBankCode))
                 {
                     tBankaHavaleEftTip = TBankaHavaleEftTip.tbBankaHvl;
                     karsiHesKod = accountSummaryItem.ErpBankCode;
@@ -1601,23 +1601,22 @@ namespace fenmeLia.Process
                     int voucherTypeDetail = 1;
 
                     TCekSenType cekSenType = TCekSenType.csMCEK;
-                    if (accountSummaryItem.VoucherType == 4)  // CEK
+                    if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.CekFisi)
                     {
-                        // The casts rely on the numeric order of TCekSenType. For cheques "A"
-                        // gives 0 and anything else 2; for notes "A" gives 1 and anything else 3.
-                        // These must line up with the csMSEN, csBCEK and csBSEN checks below.
-                        cekSenType = (TCekSenType)(accountSummaryItem.DebitOrCredit == "A" ? 0 : 2);
+                        // For cheques "A" gives csMCEK and anything else csBCEK; for notes "A"
+                        // gives csMSEN and anything else csBSEN, as the checks below expect.
+                        cekSenType = accountSummaryItem.DebitOrCredit == "A" ? TCekSenType.csMCEK : TCekSenType.csBCEK;
                         dekCekSen = kernel.yeniCSDekont(sirket, TDekCSTip.csCek);
                         // voucherTypeDetail 1-4 is stored with each number.
                         // GetFicheNoByUniqueIdAsync and GetDescriptionByUniqueIdAsync recompute it
                         // from debit/credit, and GetCheckBillDekontFromTable also compares it with
                         // CEKSENTIP, so these codes have to stay in step.
-                        voucherTypeDetail = (int)cekSenType == 0 ? 1 : 2;
+                        voucherTypeDetail = cekSenType == TCekSenType.csMCEK ? 1 : 2;
                     }
 
-                    if (accountSummaryItem.VoucherType == 5)  // SENET
+                    if (accountSummaryItem.VoucherType == (int)TransactionVoucherType.SenetFisi)
                     {
-                        cekSenType = (TCekSenType)(accountSummaryItem.DebitOrCredit == "A" ? 1 : 3);
+                        cekSenType = accountSummaryItem.DebitOrCredit == "A" ? TCekSenType.csMSEN : TCekSenType.csBSEN;
                         dekCekSen = kernel.yeniCSDekont(sirket, TDekCSTip.csSenet);
                         voucherTypeDetail = cekSenType == TCekSenType.csMSEN ? 3 : 4;
                     }
@@ -1644,7 +1643,7 @@ namespace fenmeLia.Process
                     dekCekSen.Aciklama = generalExplanation.Length > 50 ? generalExplanation.Substring(0, 50) : generalExplanation;
                     dekCekSen.Fisno = checkBill;
 
-                    if ((int)cekSenType == 0 || cekSenType == TCekSenType.csMSEN)
+                    if (cekSenType == TCekSenType.csMCEK || cekSenType == TCekSenType.csMSEN)
                     {
                         // The bank for the payment comes from the document's SC_VERILENK, and
                         // netHesCode becomes the transfer account.
@@ -1887,13 +1886,13 @@ namespace fenmeLia.Process
             netLookUp.ReturnIndex = 1;
             netLookUp.ViewName = "BNKHESSABITOTRALL";
 
-            if (voucherType == 1)
+            if (voucherType == (int)TransactionVoucherType.Havale)
             {
                 // Values are escaped because the lookup takes the clause as text.
                 netLookUp.WhereClause = $"(((HESAPTIPI=0 OR HESAPTIPI=14 OR HESAPTIPI=7) AND TCMBBANKAKODU<>'{EscapeSqlLiteral(tcmbBankCode)}') AND (BNKHESSABITOTRALL.KILIT <> 'E'))";
             }
 
-            if (voucherType == 2)
+            if (voucherType == (int)TransactionVoucherType.HavaleEftVirman)
             {
                 netLookUp.WhereClause = $"(((HESAPTIPI=0 OR HESAPTIPI=14 OR HESAPTIPI=7) AND NETHESKODU<>'{EscapeSqlLiteral(netHesCode)}' AND TCMBBANKAKODU='{EscapeSqlLiteral(tcmbBankCode)}') AND (BNKHESSABITOTRALL.KILIT <> 'E'))";
             }
@@ -2279,14 +2278,14 @@ namespace fenmeLia.Process
             // if its a check or bill could contains senet or check
             int voucherType = (await VoucherTypeTable.GetVoucherTypeAsync(uniqueId).ConfigureAwait(false)) ?? (int)transactionVoucherType;
             string description = string.Empty;
-            if (voucherType == 4 || voucherType == 5)
+            if (voucherType == (int)TransactionVoucherType.CekFisi || voucherType == (int)TransactionVoucherType.SenetFisi)
             {
                 int voucherTypeDetail = 1;
                 // The mapping follows GetFicheNoByUniqueIdAsync.
-                if (voucherType == 4)
+                if (voucherType == (int)TransactionVoucherType.CekFisi)
                     voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" || debitOrCredit == "A" ? 1 : 2;
 
-                if (voucherType == 5)
+                if (voucherType == (int)TransactionVoucherType.SenetFisi)
                     voucherTypeDetail = debitOrCredit == "Credit" || debitOrCredit == "Alacak" || debitOrCredit == "A" ? 3 : 4;
 
                 var checkBillModels = GetCheckBillDekontFromTable(uniqueId, voucherTypeDetail);
@@ -2301,7 +2300,7 @@ namespace fenmeLia.Process
 
             var query = "SELECT logtra.ACIKLAMA FROM TBLBNKLOGTRA logtra INNER JOIN TBLBNKHESTRA hestra ON logtra.ENTEGREFKEY = hestra.ENTEGREFKEY WHERE hestra.YEDEK15=@uniqueId";
 
-            if (voucherType == 3 || voucherType == 6)
+            if (voucherType == (int)TransactionVoucherType.BankaBorcAlacakDekontu || voucherType == (int)TransactionVoucherType.KrediKartiDekontu)
             {
                 // ACIKLAMA1 is aliased to ACIKLAMA so the reader below works for both queries.
                 query = "SELECT ACIKLAMA1 AS ACIKLAMA FROM TBLDEKOTRA dekotra INNER JOIN TBLBNKHESTRA hestra ON dekotra.ENTEGREFKEY = hestra.ENTEGREFKEY WHERE hestra.YEDEK15=@uniqueId";
