@@ -87,7 +87,10 @@ namespace fenmeLia.Tests
         public void Dispose()
         {
             Ui.Run(() => Form.Close());
-            _opening.Wait(TimeSpan.FromSeconds(30));
+            // Mono's modal loop sees its closed window only when a next message comes, so the
+            // wait keeps sending it empty ones.
+            for (int i = 0; i < 300 && !_opening.Wait(100); i++)
+                Ui.Run(() => { });
         }
     }
 }
