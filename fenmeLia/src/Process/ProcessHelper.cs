@@ -692,8 +692,9 @@ namespace fenmeLia.Process
             // -> 1 Mar -> 28 or 29 Feb.
             DateTime lastDayOfTheMonth = firstDayOfTheMonth.AddMonths(1).AddDays(-1);
             // The week runs Monday to Sunday; DayOfWeek counts Sunday as 0.
-            string firstDayOfTheWeek = date.AddDays(-(((int)date.DayOfWeek + 6) % 7)).ToShortDateString();
-            string lastDayOfTheWeek = date.AddDays(6 - ((int)date.DayOfWeek + 6) % 7).ToShortDateString();
+            int daysSinceMonday = ((int)date.DayOfWeek + 6) % 7;
+            string firstDayOfTheWeek = date.AddDays(-daysSinceMonday).ToShortDateString();
+            string lastDayOfTheWeek = date.AddDays(6 - daysSinceMonday).ToShortDateString();
             string whereClause = string.Empty;
             string whereClauseDebtCredit = string.Empty;
             switch (dateRange)
